@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 
 public static class Program {
-	const string Usage = "commands: frames N | click BUTTON | touch X Y | drag DX DY | release | key NAME | pick CHILD | pause | menu ITEM | show | quit";
+	const string Usage = "commands: frames N | click BUTTON | touch X Y | drag DX DY | release | key NAME | pick CHILD | pause | menu SCRIPT ITEM | show | quit";
 
 	static void Main () {
 		Start();
@@ -41,7 +41,7 @@ public static class Program {
 				else Console.WriteLine("there is no carousel in " + Application.loadedLevelName);
 				break;
 			case "pause": Host.Broadcast("OnApplicationPause", true); break;
-			case "menu": Menu(rest); break;
+			case "menu": Menu(w[1], string.Join(" ", w.Skip(2))); break;
 			case "show": Show(); break;
 			default: Console.WriteLine(Usage); break;
 			}
@@ -63,17 +63,17 @@ public static class Program {
 		else Scenes.Clicks[button]();
 	}
 
-	// The editor's context menu: the first script in the scene that has the item runs it.
-	static void Menu (string item) {
-		foreach (MonoBehaviour mb in Host.Objects.ToList().SelectMany(o => o.GetComponents<MonoBehaviour>())) {
+	// The editor's context menu on a script of the scene: "menu SCRIPT ITEM".
+	static void Menu (string script, string item) {
+		foreach (MonoBehaviour mb in Host.Objects.ToList().SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(m => m.GetType().Name == script)) {
 			MethodInfo method = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 				.FirstOrDefault(m => m.GetCustomAttribute<ContextMenu>()?.menuItem == item);
 			if (method == null) continue;
-			Console.WriteLine("[editor] " + item + " on " + mb.GetType().Name);
+			Console.WriteLine("[editor] " + item + " on " + script);
 			method.Invoke(mb, null);
 			return;
 		}
-		Console.WriteLine("no context menu item " + item);
+		Console.WriteLine("no context menu item " + item + " on " + script + " in " + Application.loadedLevelName);
 	}
 
 	static void Show () {

@@ -72,7 +72,13 @@ public class GamePlayTests : GameTest {
 		Begin();
 		Vector3[] start = Enemies.Select(e => e.transform.position).ToArray();
 		Power.OnShield = true;
-		Run("frames 1200");
+		Gc.RotateCube = false;
+		EnemyControls bouncing = Enemies[0].GetComponent<EnemyControls>();
+		bouncing.transform.position = new Vector3(-3.4f, 0f, 0f);
+		bouncing.direction = new Vector3(-1f, 0f, 0f);
+		Run("frames 10");
+		Assert.NotEqual(-1f, bouncing.direction.x);
+		Run("frames 600");
 		for (int i = 0; i < start.Length; i++) {
 			Vector3 p = Enemies[i].transform.position;
 			Assert.True((p - start[i]).magnitude > 0.5f);

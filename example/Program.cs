@@ -50,6 +50,11 @@ public static class Program {
 		}
 	}
 
+	static string Turned (GameObject go) {
+		double degrees = 2.0 * Math.Acos(Math.Min(1.0, Math.Abs(go.transform.rotation.w))) * 180.0 / Math.PI;
+		return degrees < 0.5 ? "" : ", turned " + degrees.ToString("0") + " degrees";
+	}
+
 	static float Number (string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	// NGUI calls a button's method only while it is enabled and active.
@@ -83,8 +88,14 @@ public static class Program {
 			if (go.GetComponent<UIPanel>() is UIPanel panel) Console.WriteLine("panel " + go.name + ": alpha " + panel.alpha.ToString("0.00"));
 			if (go.GetComponent<UI2DSprite>() is UI2DSprite sprite) Console.WriteLine("sprite " + go.name + ": alpha " + sprite.alpha.ToString("0.00") + (sprite.enabled ? "" : " (hidden)"));
 			if (go.GetComponent<UISprite>() is UISprite icon) Console.WriteLine("icon " + go.name + ": " + icon.spriteName + " alpha " + icon.alpha.ToString("0.00"));
-			if (go.tag == "Player" || go.tag == "Enemy" || go.name == "PowerUp") Console.WriteLine(go.tag + " " + go.name + " at " + go.transform.position);
-			if (go.name == "WallsMaster" || go.name == "Door") Console.WriteLine(go.name + " at " + go.transform.position + " scale " + go.transform.localScale);
+			if (go.tag == "Player" || go.tag == "Enemy" || go.name == "PowerUp" || go.name == "ShieldMesh") {
+				Console.WriteLine((go.tag == "Player" ? "hero " : "") + go.name + " at " + go.transform.position + (go.GetComponent<Renderer>().enabled ? "" : " (hidden)") + Turned(go));
+			}
+			if (go.name == "WallsMaster" || go.name == "Door") Console.WriteLine(go.name + " at " + go.transform.position + " scale " + go.transform.localScale + Turned(go));
+			if (go.GetComponent<Camera>() is Camera cam) Console.WriteLine("camera " + go.name + ": rect " + cam.rect + ", size " + cam.orthographicSize.ToString("0.00"));
+			if (go.GetComponent<MeshRenderer>() is MeshRenderer mesh && mesh.sharedMaterials != null) {
+				Console.WriteLine(go.name + " of " + go.transform.parent.name + ": mesh " + go.GetComponent<MeshFilter>().sharedMesh.name + ", materials " + string.Join(", ", mesh.sharedMaterials.Select(m => m.name)));
+			}
 		}
 		foreach (var pair in Scenes.Buttons) {
 			Console.WriteLine("button " + pair.Key + ": " + string.Join(", ", pair.Value.Select(b => !b.gameObject.activeInHierarchy ? "not shown" : b.isEnabled ? "enabled" : "disabled")));

@@ -8,6 +8,8 @@ public class GamePlayTests : GameTest {
 	PowerUpController Power { get { return Get<PowerUpController>("PowerUp"); } }
 	GameObject Hero { get { return GameObject.FindGameObjectsWithTag("Player")[0]; } }
 	GameObject[] Enemies { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
+	static Singleton Manager { get { return Get<Singleton>("Manager"); } }
+	static int Powers { get { return Manager.ShieldCounter + Manager.SlowCounter + Manager.SubEnemyCounter + Manager.SizeEnemyCounter; } }
 
 	// The run starts once the 3-second countdown is over.
 	void Begin () {
@@ -256,8 +258,7 @@ public class GamePlayTests : GameTest {
 	public void SelectingAPowerMarksItChosenAndDisablesItsButton () {
 		StartAt("GamePlay");
 		Run("click ShieldPower", "click SubEnemy");
-		Singleton manager = Get<Singleton>("Manager");
-		Assert.True(manager.shield && manager.noenemy && !manager.Slowmotion && !manager.sizeneemy);
+		Assert.True(Manager.shield && Manager.noenemy && !Manager.Slowmotion && !Manager.sizeneemy);
 		Assert.False(Get<UIButton>("ShieldPower").isEnabled);
 		Assert.True(Get<UIButton>("SlowMotion").isEnabled);
 		Host.LoadScene("GamePlay");
@@ -325,11 +326,10 @@ public class GamePlayTests : GameTest {
 	public void AGiftEveryFiveMinutesGivesAPowerUpAndSchedulesANotification () {
 		StartAt("GamePlay");
 		Promotions promotions = Get<Promotions>("Promotions");
-		Singleton manager = Get<Singleton>("Manager");
-		int before = manager.ShieldCounter + manager.SlowCounter + manager.SubEnemyCounter + manager.SizeEnemyCounter;
+		int before = Powers;
 		Gc.promo1.SetActive(true);
 		Run("click GetGift", "frames 1");
-		Assert.Equal(before + 1, manager.ShieldCounter + manager.SlowCounter + manager.SubEnemyCounter + manager.SizeEnemyCounter);
+		Assert.Equal(before + 1, Powers);
 		Assert.Equal("Next Gift in 5 minutes!", Text("TextosNiveles"));
 		Assert.Null(GameObject.Find("GetGift"));
 		Assert.Contains("[notification] scheduled #1", Printed);
@@ -357,11 +357,10 @@ public class GamePlayTests : GameTest {
 	[Fact]
 	public void ARewardedVideoGivesAPowerUpOrDots () {
 		StartAt("GamePlay");
-		Singleton manager = Get<Singleton>("Manager");
-		int powers = manager.ShieldCounter + manager.SlowCounter + manager.SubEnemyCounter + manager.SizeEnemyCounter;
+		int before = Powers;
 		Gc.promo2.SetActive(true);
 		Run("click PlayVideo");
-		Assert.Equal(1, manager.ShieldCounter + manager.SlowCounter + manager.SubEnemyCounter + manager.SizeEnemyCounter - powers + manager.Dots / 30);
+		Assert.Equal(1, Powers - before + Manager.Dots / 30);
 		Assert.Null(GameObject.Find("PlayVideo"));
 	}
 

@@ -95,9 +95,10 @@ public delegate void EventHandlerFunction (CEvent e);
 // Each product of the stand-in's catalogue (stubs/AndroidNative/catalogue.txt) from the start, its price
 // empty until the details are retrieved.
 public class AndroidInventory {
-	internal readonly Dictionary<string, GoogleProductTemplate> products = Catalogue().ToDictionary(p => p.Key, p => new GoogleProductTemplate { SKU = p.Key });
+	internal static readonly Dictionary<string, string> Catalogue = Read();
+	internal readonly Dictionary<string, GoogleProductTemplate> products = Catalogue.ToDictionary(p => p.Key, p => new GoogleProductTemplate { SKU = p.Key });
 
-	internal static Dictionary<string, string> Catalogue () {
+	static Dictionary<string, string> Read () {
 		using (StreamReader reader = new StreamReader(typeof(AndroidInventory).Assembly.GetManifestResourceStream("catalogue.txt"))) {
 			return reader.ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split('\t')).ToDictionary(f => f[0], f => f[1]);
 		}
@@ -127,7 +128,7 @@ public class AndroidInAppPurchaseManager : MonoBehaviour {
 
 	public void retrieveProducDetails () {
 		Host.Later(() => {
-			foreach (KeyValuePair<string, string> p in AndroidInventory.Catalogue()) inventory.products[p.Key].price = p.Value;
+			foreach (KeyValuePair<string, string> p in AndroidInventory.Catalogue) inventory.products[p.Key].price = p.Value;
 			Answer(ActionRetrieveProducsFinished, new BillingResult(Ok, "Inventory refresh done."));
 		});
 	}

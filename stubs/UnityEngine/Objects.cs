@@ -17,7 +17,8 @@ namespace UnityEngine {
 			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
 		}
 		public static bool operator != (Object a, Object b) { return !(a == b); }
-		public override bool Equals (object o) { return o is Object other ? this == other : o == null && destroyed; }
+		// Identity, matching GetHashCode, so that sets and dictionaries of objects keep them apart.
+		public override bool Equals (object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode () { return base.GetHashCode(); }
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {

@@ -65,7 +65,7 @@ public static class Program {
 		}
 		UIButton button = buttons.FirstOrDefault(b => b.isEnabled && b.gameObject.activeInHierarchy);
 		if (button == null) Console.WriteLine(name + " is " + (buttons.Any(b => b.gameObject.activeInHierarchy) ? "disabled" : "not shown"));
-		else Scenes.Clicks[button]();
+		else if (Scenes.Clicks.TryGetValue(button, out Action click)) click();
 	}
 
 	// The editor's context menu on a script of the scene: "menu SCRIPT ITEM".

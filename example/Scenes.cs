@@ -182,7 +182,9 @@ public static class Scenes {
 		gc.continuebutton = Hidden(Button("GoPause2", gc, "GoPause2"));
 		Button("GoPause", gc, "GoPause");
 		gc.RecordButton = Button("StartRecord", gc, "StartRecord");
-		gc.FaceCamButton = Button("FaceCamToggle", gc, "FaceCamToggle");
+		Button("FaceCamToggle", gc, "FaceCamToggle");
+		// The face cam's own button: GameController keeps the face cam's on/off state in its isEnabled.
+		gc.FaceCamButton = Button("FaceCam", gc, null);
 		Button("ShowEveryPlay", gc, "ShowEveryPlay");
 		Button("Compartir", gc, "Share");
 		Translated("PausedText", "Paused", "Pausa", "Pausa", "Pause", "Пауза", "暂停", "一時停止", "Pausa", "Pause");
@@ -278,7 +280,7 @@ public static class Scenes {
 		UIButton button = Add<UIButton>(name, parent);
 		if (!Buttons.ContainsKey(name)) Buttons[name] = new List<UIButton>();
 		Buttons[name].Add(button);
-		Clicks[button] = () => Host.Send(target.gameObject, method);
+		if (method != null) Clicks[button] = () => Host.Send(target.gameObject, method);
 		return button;
 	}
 }

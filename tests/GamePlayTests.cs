@@ -318,8 +318,11 @@ public class GamePlayTests : GameTest {
 		Assert.Contains("[everyplay] share the last recording", Printed);
 		Assert.Contains("[everyplay] showing", Printed);
 		Assert.True(Everyplay.FaceCamIsSessionRunning());
-		Run("click FaceCamToggle");
+		Run("click FaceCamToggle", "frames 1");
 		Assert.False(Everyplay.FaceCamIsSessionRunning());
+		Run("click FaceCamToggle", "frames 1");
+		Assert.True(Everyplay.FaceCamIsSessionRunning());
+		Assert.True(Gc.FaceCamButton.isEnabled);
 	}
 
 	[Fact]

@@ -8,7 +8,6 @@ public class GamePlayTests : GameTest {
 	PowerUpController Power { get { return Get<PowerUpController>("PowerUp"); } }
 	GameObject Hero { get { return GameObject.FindGameObjectsWithTag("Player")[0]; } }
 	GameObject[] Enemies { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
-	static Singleton Manager { get { return Get<Singleton>("Manager"); } }
 	static int Powers { get { return Manager.ShieldCounter + Manager.SlowCounter + Manager.SubEnemyCounter + Manager.SizeEnemyCounter; } }
 
 	// The run starts once the 3-second countdown is over.

@@ -43,5 +43,6 @@ public abstract class GameTest : IDisposable {
 	}
 
 	protected static T Get<T> (string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
+	protected static Singleton Manager { get { return Get<Singleton>("Manager"); } }
 	protected static string Text (string label) { return Get<UILabel>(label).text; }
 }

@@ -13,7 +13,7 @@ public class HomeTests : GameTest {
 		Host.Reset();
 		StartAt("Home");
 		Run("frames 120");
-		Assert.Equal(40, Get<Singleton>("Manager").Dots);
+		Assert.Equal(40, Manager.Dots);
 		Assert.Equal("v 1.0", Text("Version"));
 		Assert.Equal(0f, Get<UIPanel>("FadePanel").alpha);
 		Assert.Contains("[ads] initialised", Printed);
@@ -67,7 +67,7 @@ public class HomeTests : GameTest {
 		Assert.Equal(5, PlayerPrefs.GetInt("slowpower"));
 		Assert.Equal(10, PlayerPrefs.GetInt("subdpower"));
 		Assert.Equal(5, PlayerPrefs.GetInt("sizepower"));
-		Assert.Equal(10, Get<Singleton>("Manager").SubEnemyCounter);
+		Assert.Equal(10, Manager.SubEnemyCounter);
 	}
 
 	[Fact]
@@ -76,7 +76,7 @@ public class HomeTests : GameTest {
 		Assert.Equal("0", Text("StockShield"));
 		Run("click Compra3", "frames 2");
 		Assert.Contains("[dialog] Product Purchase Failed", Printed);
-		Assert.Equal(0, Get<Singleton>("Manager").ShieldCounter);
+		Assert.Equal(0, Manager.ShieldCounter);
 	}
 
 	[Fact]

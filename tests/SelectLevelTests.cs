@@ -7,8 +7,6 @@ public class SelectLevelTests : GameTest {
 		("Octagono", 2500, "octagon", "octagon"), ("pentagono", 3000, "pentagon", "pentagon"), ("circulo", 3500, "circle", "circle"),
 		("Estrella", 4000, "star", "star"), ("trevol", 4500, "clover", "clover"), ("forma", 5000, "form", "form") };
 
-	Singleton Manager { get { return Get<Singleton>("Manager"); } }
-
 	void Open (int dots) {
 		PlayerPrefs.SetInt("dots", dots);
 		Host.Reset();

@@ -70,7 +70,7 @@ namespace DG.Tweening {
 
 		public static Tween DOScaleY (this Transform t, float to, float duration) {
 			float from = t.localScale.y;
-			return new Tween(t, duration, k => t.localScale = new Vector3(t.localScale.x, from + (to - from) * k, t.localScale.z));
+			return new Tween(t, duration, k => t.localScale = new Vector3(t.localScale.x, Mathf.Lerp(from, to, k), t.localScale.z));
 		}
 
 		public static Tween DOLocalMove (this Transform t, Vector3 to, float duration) {

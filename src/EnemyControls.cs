@@ -31,7 +31,6 @@ public class EnemyControls : MonoBehaviour {
 		{
 			direction = other.contacts[0].normal;
 			direction = Quaternion.AngleAxis(Random.Range (-70f, 70f), Vector3.forward) *direction;
-			RandomStart();
 		}
 	}
 

@@ -375,7 +375,7 @@ public class Promotions : MonoBehaviour {
 	{
 		currentdate = System.DateTime.Now;
 
-		minutes = Mathf.Abs((int)(currentdate - olddate).TotalMinutes);
+		minutes = (int)(currentdate - olddate).TotalMinutes;
 
 		if (GivemeGift == 1) {
 

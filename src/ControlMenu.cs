@@ -39,6 +39,10 @@ public class ControlMenu : MonoBehaviour {
 		labelVersion.text = manager.VersionGame;
 	}
 
+	void OnDestroy() {
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	private void ActionConnectionResultReceived(GooglePlayConnectionResult result) {
 		if(result.IsSuccess) {
 

@@ -866,8 +866,6 @@ public class SelectLevelControl : MonoBehaviour {
 		GameObject ebitem = GameObject.Find("Bell1");
 		ebitem.audio.Play ();
 
-		CheckForAchievement();
-
 		switch(coc.centeredObject.name){
 		case "box_texture":
 			if(manager.TheCube==true){
@@ -1024,6 +1022,7 @@ public class SelectLevelControl : MonoBehaviour {
 		default:
 			break;
 		}
+		CheckForAchievement();
 	}
 	[ContextMenu("Delete")]
 	void Delete(){
@@ -1108,6 +1107,7 @@ public class SelectLevelControl : MonoBehaviour {
 			AndroidNativeUtility.HidePreloader();
 			break;		
 		}
+		CheckForAchievement();
 	}
 	void UpdateStoreData() {
 		if (SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.IsProductPurchased("com.pelratra.circle")&&!manager.TheCircle) {

@@ -25,8 +25,8 @@ public class SelectLevelControl : MonoBehaviour {
 	int unlockAchievemnt;
 		
 	public void  GoHome(){
-		GameObject ebitem = GameObject.Find("Bell3");
-		ebitem.audio.Play ();
+		GameObject sound = GameObject.Find("Bell3");
+		sound.audio.Play ();
 		tr.sceneToChange = "Home";
 		tr.fadedNow = true;
 	}
@@ -863,8 +863,8 @@ public class SelectLevelControl : MonoBehaviour {
 	}
 		
 	public void  Play(){
-		GameObject ebitem = GameObject.Find("Bell1");
-		ebitem.audio.Play ();
+		GameObject sound = GameObject.Find("Bell1");
+		sound.audio.Play ();
 
 		switch(coc.centeredObject.name){
 		case "box_texture":

@@ -27,9 +27,8 @@ public class ControlCube : MonoBehaviour {
 		if(GameController.instance.StartGame){
 			if( Input.touchCount == 1)
 			{
-				Ray camray;
 				Touch touch = Input.GetTouch(0);
-				camray = Camera.main.ScreenPointToRay (touch.position);
+				Ray camray = Camera.main.ScreenPointToRay (touch.position);
 				if( Input.GetTouch(0).phase == TouchPhase.Moved)
 				{
 					RaycastHit hitInfo;

@@ -78,8 +78,7 @@ public class ControlMenu : MonoBehaviour {
 	
 	//BTN  PLAY CLICK
 	public void GoPlay(){
-		GameObject obj;
-		obj = GameObject.Find ("Bell1");
+		GameObject obj = GameObject.Find ("Bell1");
 		obj.audio.Play();
 		// The scene name is set before fadedNow, which starts the transition.
 		tr.sceneToChange = "Select Level";

@@ -38,8 +38,7 @@ public partial class DoorController : MonoBehaviour
 	void OpenDoor()
 	{
 		GameObject[] points = GameObject.FindGameObjectsWithTag("Waypoints");
-		int target;
-		target = Random.Range(0, points.Length);
+		int target = Random.Range(0, points.Length);
 		transform.position = points[target].transform.position;
 		PowerUp.transform.position = new Vector3(transform.position.x, transform.position.y - .5f,0f);
 		PowerUp.GetComponent<SpriteRenderer>().color = new Color(255,255,255,0f);

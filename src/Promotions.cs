@@ -44,8 +44,6 @@ public class Promotions : MonoBehaviour {
 
 	public int idioma;
 
-	private long temp;
-
 	void Awake() 
 	{
 		if (PlayerPrefs.HasKey ("gift")) {
@@ -62,9 +60,7 @@ public class Promotions : MonoBehaviour {
 
 		if (PlayerPrefs.HasKey ("time")) {
 
-			temp =Convert.ToInt64(PlayerPrefs.GetString ("time"));
-
-			olddate = System.DateTime.FromBinary(temp);
+			olddate = System.DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString ("time")));
 
 
 		} else {

@@ -65,7 +65,6 @@ public class PowerUpController : MonoBehaviour
 					SA_Singleton<GooglePlayManager>.instance.UnlockAchievement("The_Intelligent");				
 				}
 
-				GameObject rombo = GameObject.Find("Rombo");
 				GameObject shield = GameObject.Find("ShieldMesh");
 				shield.GetComponent<MeshRenderer>().enabled = true;
 				shield.GetComponent<Collider>().enabled = true;
@@ -200,7 +199,6 @@ public class PowerUpController : MonoBehaviour
 	IEnumerator OffShield()
 	{
 		yield return new WaitForSeconds(8);
-		GameObject rombo = GameObject.Find("Rombo");
 		OnShield = false;
 		GameObject shield = GameObject.Find("ShieldMesh");
 		shield.GetComponent<MeshRenderer>().enabled = false;

@@ -85,39 +85,39 @@ public class Singleton : MonoBehaviour {
         }
         if (PlayerPrefs.HasKey("hexagon"))
         {
-            TheHexagon = (PlayerPrefs.GetInt("hexagon") == 0 )?false:true ;
+            TheHexagon = PlayerPrefs.GetInt("hexagon") != 0;
         }
         if (PlayerPrefs.HasKey("triangle"))
         {
-            TheTriangle = (PlayerPrefs.GetInt("triangle")==0 )? false: true;
+            TheTriangle = PlayerPrefs.GetInt("triangle") != 0;
         }
         if (PlayerPrefs.HasKey("diamond"))
         {
-            TheDiamond = (PlayerPrefs.GetInt("diamond") == 0) ? false : true;
+            TheDiamond = PlayerPrefs.GetInt("diamond") != 0;
         }
         if (PlayerPrefs.HasKey("octagon"))
         {
-            TheOctagon = (PlayerPrefs.GetInt("octagon") == 0) ? false : true;
+            TheOctagon = PlayerPrefs.GetInt("octagon") != 0;
         }
         if (PlayerPrefs.HasKey("pentagon"))
         {
-            ThePentagon = (PlayerPrefs.GetInt("pentagon") == 0) ? false : true;
+            ThePentagon = PlayerPrefs.GetInt("pentagon") != 0;
         }
         if (PlayerPrefs.HasKey("circle"))
         {
-            TheCircle = (PlayerPrefs.GetInt("circle") == 0) ? false : true;
+            TheCircle = PlayerPrefs.GetInt("circle") != 0;
         }
         if (PlayerPrefs.HasKey("star"))
         {
-            TheStar = (PlayerPrefs.GetInt("star") == 0) ? false : true;
+            TheStar = PlayerPrefs.GetInt("star") != 0;
         }
         if (PlayerPrefs.HasKey("clover"))
         {
-            TheClover = (PlayerPrefs.GetInt("clover") == 0) ? false : true;
+            TheClover = PlayerPrefs.GetInt("clover") != 0;
         }
         if (PlayerPrefs.HasKey("form"))
         {
-            TheForm = (PlayerPrefs.GetInt("form") == 0) ? false : true;
+            TheForm = PlayerPrefs.GetInt("form") != 0;
         }
         
        

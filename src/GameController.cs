@@ -104,7 +104,7 @@ public class GameController : MonoBehaviour {
 			getScoreStart = "Punteggio: ";
 			break;
 
-			//Aleman
+			//Frances
 		case 3:
 			getScoreStart = "Score: ";
 			break;
@@ -129,7 +129,7 @@ public class GameController : MonoBehaviour {
 			getScoreStart = "Pontuação: ";
 			break;
 
-			//Frances
+			//Aleman
 		case 8:
 			getScoreStart = "Score: ";
 			break;
@@ -152,7 +152,7 @@ public class GameController : MonoBehaviour {
 			getBestScoreStart = "Miglior punteggio: ";
 			break;
 			
-			//Aleman
+			//Frances
 		case 3:
 			getBestScoreStart = "Ton Score: ";
 			break;
@@ -177,7 +177,7 @@ public class GameController : MonoBehaviour {
 			getBestScoreStart = "Melhor pontuação: ";
 			break;
 			
-			//Frances
+			//Aleman
 		case 8:
 			getBestScoreStart = "Beste Bewertung: ";
 			break;

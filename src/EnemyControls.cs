@@ -13,7 +13,7 @@ public class EnemyControls : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		direction = new Vector3(Random.Range(-1f,1f),Random.Range(-1f,1f),0f).normalized;
+		RandomStart();
 		startshader = renderer.material.shader ;
 	}
 	
